@@ -56,6 +56,14 @@ namespace UnityEngine
 			scenes[index] = build;
 		}
 
+		/// <summary>Takes the object and its children out of the scene, as an asset that Instantiate copies.</summary>
+		public static GameObject Prefab(GameObject go)
+		{
+			objects.Remove(go);
+			foreach (Transform child in go.transform.children) Prefab(child.gameObject);
+			return go;
+		}
+
 		public static void Run(float seconds)
 		{
 			for (int n = (int)Math.Round(seconds / FrameTime); n > 0; n--) Frame();
