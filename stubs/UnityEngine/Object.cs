@@ -18,7 +18,7 @@ namespace UnityEngine
 		public static implicit operator bool(Object o) { return !IsNull(o); }
 		public static bool operator ==(Object a, Object b) { return IsNull(a) || IsNull(b) ? IsNull(a) && IsNull(b) : ReferenceEquals(a, b); }
 		public static bool operator !=(Object a, Object b) { return !(a == b); }
-		public override bool Equals(object other) { return other is Object o ? this == o : other == null && IsNull(this); }
+		public override bool Equals(object other) { return ReferenceEquals(this, other) || other == null && IsNull(this); }
 		public override int GetHashCode() { return base.GetHashCode(); }
 		public override string ToString() { return name; }
 
@@ -128,9 +128,10 @@ namespace UnityEngine
 			return null;
 		}
 
-		/// <summary>Calls the method on every script of the object; one that returns IEnumerator runs as a coroutine.</summary>
+		/// <summary>Calls the method on every script of an active object; one that returns IEnumerator runs as a coroutine.</summary>
 		public void SendMessage(string methodName, object value = null)
 		{
+			if (!activeInHierarchy) return;
 			foreach (Component c in components.ToArray())
 				if (c is MonoBehaviour mb && !mb.destroyed)
 				{
@@ -163,14 +164,21 @@ namespace UnityEngine
 		/// <summary>Calls a method of this name, private ones too, with or without the value; null when absent.</summary>
 		internal object CallMessage(string methodName, object value = null)
 		{
-			for (Type t = GetType(); t != null; t = t.BaseType)
+			MethodInfo m = FindMethod(GetType(), methodName);
+			if (m == null) return null;
+			try { return m.Invoke(this, m.GetParameters().Length == 0 ? null : new[] { value }); }
+			catch (TargetInvocationException e) { Host.Fail(e.InnerException); return null; }
+		}
+
+		static readonly Dictionary<(Type, string), MethodInfo> methods = new Dictionary<(Type, string), MethodInfo>();
+
+		static MethodInfo FindMethod(Type type, string methodName)
+		{
+			if (methods.TryGetValue((type, methodName), out MethodInfo found)) return found;
+			for (Type t = type; t != null && found == null; t = t.BaseType)
 				foreach (MethodInfo m in t.GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
-					if (m.Name == methodName && m.GetParameters().Length <= 1)
-					{
-						try { return m.Invoke(this, m.GetParameters().Length == 0 ? null : new[] { value }); }
-						catch (TargetInvocationException e) { Host.Fail(e.InnerException); return null; }
-					}
-			return null;
+					if (m.Name == methodName && m.GetParameters().Length <= 1) { found = m; break; }
+			return methods[(type, methodName)] = found;
 		}
 	}
 
