@@ -129,11 +129,12 @@ namespace UnityEngine
 				if (go.activeInHierarchy)
 					foreach (Component c in go.components)
 						if (c is BoxCollider2D box && box.enabled && !box.destroyed) colliders.Add(box);
+			List<Vector3[]> boxes = colliders.ConvertAll(c => c.WorldBox());
 			var now = new HashSet<(BoxCollider2D, BoxCollider2D)>();
 			var entered = new List<(BoxCollider2D, BoxCollider2D)>();
 			for (int i = 0; i < colliders.Count; i++)
 				for (int j = i + 1; j < colliders.Count; j++)
-					if (colliders[i].gameObject != colliders[j].gameObject && colliders[i].Overlaps(colliders[j]))
+					if (colliders[i].gameObject != colliders[j].gameObject && BoxCollider2D.Overlap(boxes[i], boxes[j]))
 					{
 						var pair = (colliders[i], colliders[j]);
 						now.Add(pair);

@@ -141,14 +141,18 @@ namespace UnityEngine
 	{
 		public Vector2 size = new Vector2(1, 1);
 
-		/// <summary>The boxes, at the world position and scaled, overlap with area on both; one of zero area overlaps nothing.</summary>
-		internal bool Overlaps(BoxCollider2D other)
+		/// <summary>The box in the world: the object's position, and the size times its scale.</summary>
+		internal Vector3[] WorldBox()
 		{
-			Vector3 a = transform.position, b = other.transform.position;
-			Vector3 sa = Vector3.Scale(size, transform.lossyScale), sb = Vector3.Scale(other.size, other.transform.lossyScale);
-			float wa = Math.Abs(sa.x), ha = Math.Abs(sa.y), wb = Math.Abs(sb.x), hb = Math.Abs(sb.y);
+			return new[] { transform.position, Vector3.Scale(size, transform.lossyScale) };
+		}
+
+		/// <summary>Two boxes overlap with area; one of zero area overlaps nothing.</summary>
+		internal static bool Overlap(Vector3[] a, Vector3[] b)
+		{
+			float wa = Math.Abs(a[1].x), ha = Math.Abs(a[1].y), wb = Math.Abs(b[1].x), hb = Math.Abs(b[1].y);
 			if (wa * ha == 0 || wb * hb == 0) return false;
-			return Math.Abs(a.x - b.x) * 2 < wa + wb && Math.Abs(a.y - b.y) * 2 < ha + hb;
+			return Math.Abs(a[0].x - b[0].x) * 2 < wa + wb && Math.Abs(a[0].y - b[0].y) * 2 < ha + hb;
 		}
 	}
 }
