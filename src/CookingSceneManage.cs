@@ -242,6 +242,7 @@ public class CookingSceneManage : MonoBehaviour , IinAppPurchaseEvents{
 		StaticVariables.resetAllVariables ();
 	
 		yield return new WaitForSeconds (0.3f);
+		HomepPop.SetActive (true);
 		int RandomPop =Random.Range(1,3);
 		PopupSound.GetComponent<AudioSource> ().Play ();
 		finalPar1.GetComponent<ParticleSystem>().Play();
