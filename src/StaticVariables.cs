@@ -81,6 +81,7 @@ public class StaticVariables : MonoBehaviour {
 		RoomDirtAlpha4 = 1f;
 		RoomDirtAlpha5 = 1f;
 		RoomDirtAlpha6 = 1f;
+		RoomDirtAlpha7 = 1f;
 		RoomDirtAlpha8 = 1f;
 		RoomDirtAlpha9 = 1f;
 		RoomDirtAlpha10 = 1f;
