@@ -1,5 +1,6 @@
 // iTween, working replacement for the outside tween add-on (own code, written from src/'s calls):
-// MoveTo, ScaleTo and RotateTo move an object linearly over game time after their delay.
+// MoveTo, ScaleTo and RotateTo move an object linearly over game time after their delay; when the
+// delay is over, a tween replaces the running one of its kind on that object.
 using System;
 using System.Collections;
 using UnityEngine;
@@ -47,7 +48,6 @@ public class iTween : MonoBehaviour
 
 	static void Launch(GameObject target, string kind, Hashtable args)
 	{
-		foreach (Component c in target.components.ToArray()) if (c is iTween t && t.kind == kind) t.Finish();
 		iTween tween = target.AddComponent<iTween>();
 		tween.kind = kind;
 		tween.args = args;
@@ -82,8 +82,10 @@ public class iTween : MonoBehaviour
 		}
 	}
 
+	/// <summary>When its delay is over, a tween replaces the running one of its kind.</summary>
 	void Begin()
 	{
+		foreach (Component c in gameObject.components.ToArray()) if (c is iTween t && t != this && t.kind == kind && t.begun) t.Finish();
 		begun = true;
 		from = Current;
 		object whole = args[kind == "move" ? "position" : "scale"];
