@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using System.Reflection;
 using GSSAndroidInApp;
 using UnityEngine;
 using UnityEngine.UI;
@@ -57,14 +56,12 @@ public class CookingTests
 	/// <summary>Public fields by name; hints and other plain objects are made hidden on first use.</summary>
 	void Wire(MonoBehaviour script)
 	{
-		foreach (FieldInfo f in script.GetType().GetFields())
-			if (f.FieldType == typeof(Sprite)) f.SetValue(script, new Sprite { name = f.Name });
-			else if (f.FieldType == typeof(GameObject))
-			{
-				string n = Alias.TryGetValue(f.Name, out string a) ? a : f.Name;
-				if (!named.ContainsKey(n)) Play.Hidden(Ui(n, canvas, 0, 0));
-				f.SetValue(script, named[n]);
-			}
+		Play.Wire(script, field =>
+		{
+			string n = Alias.TryGetValue(field, out string a) ? a : field;
+			if (!named.ContainsKey(n)) Play.Hidden(Ui(n, canvas, 0, 0));
+			return named[n];
+		});
 	}
 
 	void Build()

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using System.Reflection;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
@@ -97,9 +96,7 @@ public class DinnerTests
 	/// <summary>Each public GameObject field gets the object of its name; each Sprite a blank one.</summary>
 	void Wire(MonoBehaviour script)
 	{
-		foreach (FieldInfo f in script.GetType().GetFields())
-			if (f.FieldType == typeof(GameObject)) f.SetValue(script, o[f.Name == "jug" ? "Jug" : f.Name.Replace("TransFork", "TransForkKnife")]);
-			else if (f.FieldType == typeof(Sprite)) f.SetValue(script, new Sprite { name = f.Name });
+		Play.Wire(script, field => o[field == "jug" ? "Jug" : field.Replace("TransFork", "TransForkKnife")]);
 	}
 
 	static IEnumerable<Transform> Kids(Transform t) { return Enumerable.Range(0, t.childCount).Select(t.GetChild); }

@@ -114,8 +114,7 @@ public class FridgeTests
 		gm.FreshPointHint = Nine(9, i => Add("FreshPointHint" + i, -270, 0, false, 0, typeof(Image)));
 
 		var alias = new Dictionary<string, string> { { "DustBin1", "Garbage1" }, { "DustBin2", "Garbage2" }, { "hintObj2", "HintDirt1" }, { "hintObj7", "HintDirt2" } };
-		foreach (var f in typeof(GameManagerScript).GetFields())
-			if (f.FieldType == typeof(GameObject)) f.SetValue(gm, o[alias.TryGetValue(f.Name, out string a) ? a : f.Name]);
+		Play.Wire(gm, field => o[alias.TryGetValue(field, out string a) ? a : field]);
 		drag.Gabage1 = bin1; drag.Gabage2 = bin2; drag.ScriptObj = main;
 	}
 

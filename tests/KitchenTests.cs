@@ -45,8 +45,7 @@ public class KitchenTests
 		drag = canvas.GetComponent<ItemsDrag>();
 		var m = manager = Ui("KitchenManager", typeof(KitchenCleanManage)).GetComponent<KitchenCleanManage>();
 		drag.ScriptObj = m.gameObject;
-		foreach (var f in typeof(KitchenCleanManage).GetFields())
-			if (f.FieldType == typeof(Sprite)) f.SetValue(m, new Sprite { name = f.Name });
+		Play.Wire(m, field => null);
 		m.GarbageToShopperHint = Play.Hidden(Ui("GarbageToShopperHint"));
 		m.FadeObj = Ui("FadeObj", typeof(EasyTween));
 		m.TransBg = Ui("TransBg", typeof(Image));

@@ -25,9 +25,7 @@ public class MenuTests
 	{
 		Transform canvas = Play.Obj("Canvas").transform;
 		T script = Play.Obj(typeof(T).Name, canvas, 0, 0, typeof(T)).GetComponent<T>();
-		foreach (var f in typeof(T).GetFields())
-			if (f.FieldType == typeof(GameObject))
-				f.SetValue(script, Play.Obj(f.Name, canvas, 0, 0, f.Name.EndsWith("Sound") || f.Name == "MGAndRate" ? new[] { typeof(AudioSource) } : new Type[0]));
+		Play.Wire(script, field => Play.Obj(field, canvas, 0, 0, field.EndsWith("Sound") || field == "MGAndRate" ? new[] { typeof(AudioSource) } : new Type[0]));
 		return script;
 	}
 

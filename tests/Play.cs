@@ -50,6 +50,14 @@ static class Play
 		return effects;
 	}
 
+	/// <summary>Each public Sprite field a blank sprite of its name; each GameObject field the object the lookup gives for its name, where it gives one.</summary>
+	public static void Wire(MonoBehaviour script, Func<string, GameObject> objectNamed)
+	{
+		foreach (var f in script.GetType().GetFields())
+			if (f.FieldType == typeof(Sprite)) f.SetValue(script, new Sprite { name = f.Name });
+			else if (f.FieldType == typeof(GameObject) && objectNamed(f.Name) is GameObject go) f.SetValue(script, go);
+	}
+
 	/// <summary>A click: the action runs only while the Button is interactable, as a Button does.</summary>
 	public static void Click(GameObject button, Action onClick)
 	{

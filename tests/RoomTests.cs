@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using System.Reflection;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
@@ -74,9 +73,7 @@ public class RoomTests
 		foreach (GameObject go in o.Values)
 			foreach (Component s in new Component[] { go.GetComponent<RoomCleanManage>(), go.GetComponent<GarbageItemCollision>(), go.GetComponent<ItemsDrag>() })
 				if (s != null)
-					foreach (FieldInfo f in s.GetType().GetFields())
-						if (f.FieldType == typeof(Sprite)) f.SetValue(s, new Sprite { name = f.Name });
-						else if (f.FieldType == typeof(GameObject) && o.TryGetValue(Alias.TryGetValue(f.Name, out string n) ? n : f.Name, out GameObject v)) f.SetValue(s, v);
+					Play.Wire((MonoBehaviour)s, field => o.TryGetValue(Alias.TryGetValue(field, out string n) ? n : field, out GameObject v) ? v : null);
 	}
 
 	ItemsDrag D(string n) { return o[n].GetComponent<ItemsDrag>(); }

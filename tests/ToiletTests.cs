@@ -60,14 +60,10 @@ public class ToiletTests
 
 		m = Add(Play.Obj("GameManager", canvas, 0, 0, typeof(ToiletCleanManage))).GetComponent<ToiletCleanManage>();
 		m.Character = Enumerable.Range(1, 3).Select(i => Play.Obj("Character" + i, canvas, 886, -600, typeof(Animator))).ToArray();
-		foreach (var f in typeof(ToiletCleanManage).GetFields())
-			if (f.FieldType == typeof(Sprite)) f.SetValue(m, new Sprite { name = f.Name });
 		foreach (GameObject go in o.Values.ToArray())
 			foreach (MonoBehaviour mb in new MonoBehaviour[] { go.GetComponent<ToiletItemCollision>(), go.GetComponent<ToiletCleanManage>() })
 				if (mb != null)
-					foreach (var f in mb.GetType().GetFields())
-						if (f.FieldType == typeof(GameObject) && o.TryGetValue(alias.TryGetValue(f.Name, out string a) ? a : f.Name, out GameObject v))
-							f.SetValue(mb, v);
+					Play.Wire(mb, field => o.TryGetValue(alias.TryGetValue(field, out string a) ? a : field, out GameObject v) ? v : null);
 	}
 
 	static string[] Names(string list) { return list.Split(' '); }
