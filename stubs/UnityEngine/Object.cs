@@ -82,8 +82,6 @@ namespace UnityEngine
 		public string tag { get; set; } = "Untagged";
 		public GameObject gameObject { get { return this; } }
 
-		public GameObject() : this("New Game Object") { }
-
 		public GameObject(string name, params Type[] components)
 		{
 			this.name = name;
@@ -235,19 +233,12 @@ namespace UnityEngine
 			foreach (Coroutine co in Host.coroutines) if (co.owner == this && co.methodName == methodName) co.done = true;
 		}
 
-		public void StopAllCoroutines()
-		{
-			foreach (Coroutine co in Host.coroutines) if (co.owner == this) co.done = true;
-		}
-
 		public void Invoke(string methodName, float time) { InvokeRepeating(methodName, time, -1f); }
 
 		public void InvokeRepeating(string methodName, float time, float repeatRate)
 		{
 			Host.invokes.Add(new Host.Invocation { owner = this, methodName = methodName, due = Time.time + time, repeatRate = repeatRate });
 		}
-
-		public void CancelInvoke() { Host.invokes.RemoveAll(i => i.owner == this); }
 
 		public void CancelInvoke(string methodName) { Host.invokes.RemoveAll(i => i.owner == this && i.methodName == methodName); }
 	}
