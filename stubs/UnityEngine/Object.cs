@@ -42,7 +42,7 @@ namespace UnityEngine
 				if (pair.Value is Component comp)
 					for (Type t = comp.GetType(); t != typeof(Component); t = t.BaseType)
 						foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
-							if (f.GetValue(comp) is Object value && f.Name != "<gameObject>k__BackingField" && map.TryGetValue(value, out Object mapped))
+							if (f.GetValue(comp) is Object value && map.TryGetValue(value, out Object mapped))
 								f.SetValue(comp, mapped);
 			return (T)map[original];
 		}
