@@ -248,7 +248,7 @@ public class GameManagerScript : MonoBehaviour,IinAppPurchaseEvents {
 		yield return new WaitForSeconds (.1f);
 		iTween.ScaleTo (StorePopup.gameObject, iTween.Hash ("time", .2f, "scale",  Vector3.one*1.1f, "easeType", iTween.EaseType.linear));
 		yield return new WaitForSeconds (.2f);
-		iTween.ScaleTo (StorePopup.gameObject, iTween.Hash ("time", .3f, "scale", 0.0f, "easeType", iTween.EaseType.linear));
+		iTween.ScaleTo (StorePopup.gameObject, iTween.Hash ("time", .3f, "scale", Vector3.zero, "easeType", iTween.EaseType.linear));
 		yield return new WaitForSeconds (.3f);
 		StorePopup.SetActive (false);
 		StorePopup.transform.localScale = new Vector3(0,0,0);
@@ -431,8 +431,8 @@ public class GameManagerScript : MonoBehaviour,IinAppPurchaseEvents {
 		StartCoroutine ("NextFreshItems");
 	}
 	IEnumerator NextFreshItems(){
-		FreshItemsNo=isNotUtilizeItem();
 		stopFreshItemRepeat ();
+		FreshItemsNo=isNotUtilizeItem();
 		FreshItems [FreshItemsNo].SetActive (true);
 		yield return new WaitForSeconds (.3f);
 		iTween.MoveTo (FreshItems [FreshItemsNo].gameObject, iTween.Hash ("y", -10, "time", .3f, "easeType", iTween.EaseType.linear,"islocal",true));

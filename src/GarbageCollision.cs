@@ -69,6 +69,7 @@ public class GarbageCollision : MonoBehaviour {
             {
                 MSState.audioClipSound(14, 0);
                 collisionObject.tag = "NotMove";
+                Destroy(collisionObject.GetComponent<BoxCollider2D>());
                 collisionObject.transform.localPosition = new Vector3(-300, 40, 0);
                 StartCoroutine("GarbageObjAnim2", collisionObject.gameObject);
             }
@@ -144,9 +145,10 @@ public class GarbageCollision : MonoBehaviour {
     IEnumerator GarbageObjAnim1(GameObject obj)
     {
         // The count is static and shared by both bins, so the total of nine is reached across
-        // both. It is raised before the yield, so the check below already includes this item, and
-        // only the coroutine that adds the ninth item starts GarbageMoveBack.
+        // both. It is raised and read before the yield, so only the coroutine that adds the ninth
+        // item starts GarbageMoveBack.
         StaticVariables.GarbageCount += 1;
+        int count = StaticVariables.GarbageCount;
         obj.GetComponent<TweenRotation>().enabled = true;
         yield return new WaitForSeconds(0.1f);
         iTween.MoveTo(obj.gameObject, iTween.Hash("position", new Vector3(-185, -60), "time", 0.5f, "easeType", iTween.EaseType.linear, "islocal", true));
@@ -154,7 +156,7 @@ public class GarbageCollision : MonoBehaviour {
         // reaches zero scale, and is hidden, as it arrives in the bin.
         iTween.ScaleTo(obj.gameObject, iTween.Hash("delay", 0.2f, "time", 0.5f, "scale", Vector3.zero, "easeType", iTween.EaseType.linear));
 
-        if (StaticVariables.GarbageCount == 9)
+        if (count == 9)
         {
             StartCoroutine("GarbageMoveBack");
         }
@@ -163,12 +165,13 @@ public class GarbageCollision : MonoBehaviour {
     IEnumerator GarbageObjAnim2(GameObject obj)
     {
         StaticVariables.GarbageCount += 1;
+        int count = StaticVariables.GarbageCount;
         obj.GetComponent<TweenRotation>().enabled = true;
         yield return new WaitForSeconds(0.1f);
         iTween.MoveTo(obj.gameObject, iTween.Hash("position", new Vector3(-395, -60), "time", 0.5f, "easeType", iTween.EaseType.linear, "islocal", true));
         iTween.ScaleTo(obj.gameObject, iTween.Hash("delay", 0.2f, "time", 0.5f, "scale", Vector3.zero, "easeType", iTween.EaseType.linear));
 
-        if (StaticVariables.GarbageCount == 9)
+        if (count == 9)
         {
             StartCoroutine("GarbageMoveBack");
         }

@@ -148,7 +148,7 @@ public class KitchenCleanManage : MonoBehaviour, GSSAndroidInApp.IinAppPurchaseE
 		yield return new WaitForSeconds(0.1f);
 		iTween.ScaleTo(StorePopup.gameObject,iTween.Hash("time",0.2f,"scale",Vector3.one*1.1f,"easeType",iTween.EaseType.linear));
 		yield return new WaitForSeconds(0.2f);
-		iTween.ScaleTo(StorePopup.gameObject,iTween.Hash("time",0.3f,"scale",0f,"easeType",iTween.EaseType.linear));
+		iTween.ScaleTo(StorePopup.gameObject,iTween.Hash("time",0.3f,"scale",Vector3.zero,"easeType",iTween.EaseType.linear));
 		yield return new WaitForSeconds(0.3f);
 		StorePopup.SetActive(false);
 		StorePopup.transform.localScale=new Vector3(0,0,0);

@@ -349,7 +349,7 @@ public class LevelSelection : MonoBehaviour,IinAppPurchaseEvents
 		yield return new WaitForSeconds (0.1f);
 		iTween.ScaleTo (StorePopup.gameObject, iTween.Hash ("time", 0.2f, "scale", Vector3.one * 1.1f, "easeType", iTween.EaseType.linear));
 		yield return new WaitForSeconds (0.2f);
-		iTween.ScaleTo (StorePopup.gameObject, iTween.Hash ("time", 0.3f, "scale", 0f, "easeType", iTween.EaseType.linear));
+		iTween.ScaleTo (StorePopup.gameObject, iTween.Hash ("time", 0.3f, "scale", Vector3.zero, "easeType", iTween.EaseType.linear));
 		yield return new WaitForSeconds (0.3f);
 
 		TransBG.SetActive (false);

@@ -27,7 +27,7 @@ public class iTween : MonoBehaviour
 	/// <summary>"x", "y" or "position"; "islocal" moves the local position.</summary>
 	public static void MoveTo(GameObject target, Hashtable args) { Launch(target, "move", args); }
 
-	/// <summary>"scale": a Vector3, or a number for all axes.</summary>
+	/// <summary>"scale": a Vector3.</summary>
 	public static void ScaleTo(GameObject target, Hashtable args) { Launch(target, "scale", args); }
 
 	/// <summary>"x", "y" or "z" in degrees.</summary>
@@ -89,8 +89,7 @@ public class iTween : MonoBehaviour
 		begun = true;
 		from = Current;
 		object whole = args[kind == "move" ? "position" : "scale"];
-		if (whole is Vector3 v) to = v;
-		else if (whole != null) to = Vector3.one * Number(whole);
+		if (whole != null) to = (Vector3)whole;
 		else to = new Vector3(Arg("x", from.x), Arg("y", from.y), Arg("z", from.z));
 	}
 

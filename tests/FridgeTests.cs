@@ -195,6 +195,7 @@ public class FridgeTests
 		Bin();
 		Assert.True(Played("GarbageInBin"));
 		Assert.All(dirty, d => Assert.Equal(Vector3.zero, d.transform.localScale));
+		Assert.All(dirty, d => Assert.Null(d.GetComponent<BoxCollider2D>()));
 		Assert.Equal(-900, o["Garbage1"].transform.localPosition.x);
 		Assert.Equal(-900, o["Garbage2"].transform.localPosition.x);
 		Assert.Equal(-380, o["DirtCleaner"].transform.localPosition.x);
