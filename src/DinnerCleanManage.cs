@@ -342,7 +342,7 @@ public class DinnerCleanManage : MonoBehaviour, GSSAndroidInApp.IinAppPurchaseEv
 		}
 
 		GameObject ChadarObj;
-		ChadarObj = Instantiate (ChadarClothes) as GameObject;
+		ChadarObj = Instantiate (ChadarClothes);
 		ChadarObj.GetComponent<Image> ().sprite = Resources.Load<Sprite> ("Dinner_clean_Screen/chadar-" + ChadarNo);
 		if (ChadarNo == 2) {
 			ChadarObj.transform.localPosition = new Vector3 (0f, 277f, 0f);

@@ -133,7 +133,7 @@ public class GameManagerScript : MonoBehaviour,IinAppPurchaseEvents {
 		if (PlayerPrefs.GetInt ("Sound") == 0) {
 			TapSound.GetComponent<AudioSource> ().Play ();
 		}
-		(obj.GetComponent<Button> () as Button).interactable = false;
+		obj.GetComponent<Button> ().interactable = false;
 		StartCoroutine ("SettingButtonPressed",obj.gameObject);
 
 	}
@@ -156,7 +156,7 @@ public class GameManagerScript : MonoBehaviour,IinAppPurchaseEvents {
 			iTween.MoveTo (SoundBtn.gameObject, iTween.Hash ("x", -60, "time", .1f, "easeType", iTween.EaseType.linear,"islocal",true));
 		}
 		yield return new WaitForSeconds(.3f);
-		(obj.GetComponent<Button> () as Button).interactable = true;
+		obj.GetComponent<Button> ().interactable = true;
 	}
 	public void HomeButtonClick(RectTransform image)
 	{
@@ -265,7 +265,7 @@ public class GameManagerScript : MonoBehaviour,IinAppPurchaseEvents {
 		}
 	}
 	public void DoneButton(GameObject obj){
-		(obj.GetComponent<Button> () as Button).interactable = false;
+		obj.GetComponent<Button> ().interactable = false;
 		iTween.MoveTo (AlphabetBarList.gameObject, iTween.Hash ("x", -510, "time", .1f, "easeType", iTween.EaseType.linear,"islocal",true));
 		StartCoroutine ("DoneButtonFinish");
 
