@@ -55,7 +55,7 @@ public class GarbageItemCollision : MonoBehaviour {
 			iTween.MoveTo(this.gameObject.transform.GetChild(0).gameObject, iTween.Hash("position",new Vector3(109, 109), "time",0.2f, "easeType",iTween.EaseType.linear, "islocal",true));
 			// The ping-pong loop on y shakes the bin indefinitely until DustBinAnim calls
 			// iTween.Stop on it.
-			iTween.MoveTo(this.gameObject.gameObject, iTween.Hash("y",-100, "time",0.2f,  "looptype",iTween.LoopType.pingPong, "easeType",iTween.EaseType.linear, "islocal",true));
+			iTween.MoveTo(this.gameObject, iTween.Hash("y",-100, "time",0.2f,  "looptype",iTween.LoopType.pingPong, "easeType",iTween.EaseType.linear, "islocal",true));
 			StartCoroutine("DustBinAnim",collisionObject.gameObject);
 		}
 		else if(this.gameObject.name == "Dirt1" && collisionObject.name == "DirtCleanCloth" && iTween.Count (collisionObject.gameObject) <= 0){

@@ -98,8 +98,7 @@ public class ItemsDrag : MonoBehaviour {
 		
 		// Flips the item horizontally by negating the x scale, so every call reverses the previous
 		// one.
-		Vector3 invertRotation = Vector3.Scale(new Vector3(image.transform.localScale.x, image.transform.localScale.y, image.transform.localScale.z), new Vector3(-1, 1, 1));
-		image.transform.gameObject.transform.localScale = invertRotation;
+		image.transform.localScale = Vector3.Scale(image.transform.localScale, new Vector3(-1, 1, 1));
 	}
 
 	public void Drag (RectTransform image) {
