@@ -6,7 +6,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-/// <summary>Job 14: the baking scene (level 7), "CookingScene", from Start to the win.</summary>
+/// <summary>The baking scene (level 7), "CookingScene", from Start to the win.</summary>
 public class CookingTests
 {
 	const string BakingSku = "com.syrinia.mommyprincess.littlehelper.baking";

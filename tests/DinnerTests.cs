@@ -5,7 +5,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-/// <summary>Job 13: the dinner table (level 6) from Start to the win, and the rules it rests on.</summary>
+/// <summary>The dinner table (level 6) from Start to the win, and the rules it rests on.</summary>
 public class DinnerTests
 {
 	const string Sku = "com.syrinia.mommyprincess.littlehelper.table";

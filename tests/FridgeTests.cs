@@ -6,7 +6,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-/// <summary>Job 8: the fridge scene (level 1), from its Start and lock to the win.</summary>
+/// <summary>The fridge scene (level 1), from its Start and lock to the win.</summary>
 public class FridgeTests
 {
 	const string Sku = "com.syrinia.mommyprincess.littlehelper.fridge";

@@ -4,7 +4,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-/// <summary>Job 12: the ironing scene (level 5), from its Start to the win.</summary>
+/// <summary>The ironing scene (level 5), from its Start to the win.</summary>
 public class IronTests
 {
 	const string IronSku = "com.syrinia.mommyprincess.littlehelper.iron";

@@ -4,7 +4,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-/// <summary>Job 9: the kitchen dishes scene (KitchenCleanup, level 2), its lock, its path to the win and its rules.</summary>
+/// <summary>The kitchen dishes scene (KitchenCleanup, level 2), its lock, its path to the win and its rules.</summary>
 public class KitchenTests
 {
 	static readonly string[] Names = { "Plate1", "Plate2", "Plate3", "Plate4", "Plate5", "Plate6", "Plate7", "Cup1", "Cup2", "CuttingBoard", "Pan", "Spoon1", "Spoon2" };

@@ -5,7 +5,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-/// <summary>Jobs 2, 3 and 4: the title screen, the level menu, the store and purchases.</summary>
+/// <summary>The title screen, the level menu, the store and purchases.</summary>
 public class MenuTests
 {
 	const string Sku = "com.syrinia.mommyprincess.littlehelper.";

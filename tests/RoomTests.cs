@@ -4,7 +4,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-/// <summary>Job 10: RoomCleanup (level 3) from its Start to the win.</summary>
+/// <summary>RoomCleanup (level 3) from its Start to the win.</summary>
 public class RoomTests
 {
 	Dictionary<string, GameObject> o;

@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-/// <summary>Jobs 1, 6 and 7: the splash, sound effects and screen logging.</summary>
+/// <summary>The splash, sound effects and screen logging.</summary>
 public class StartTests
 {
 	public StartTests() { Play.Reset(); }

@@ -4,7 +4,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-/// <summary>Jobs 11 and 5: the toilet scene from its intro to the win, and the play scenes' settings on its manager.</summary>
+/// <summary>The toilet scene from its intro to the win, and the play scenes' settings on its manager.</summary>
 public class ToiletTests
 {
 	readonly Dictionary<string, GameObject> o = new Dictionary<string, GameObject>();
